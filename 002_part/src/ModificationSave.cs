@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class ModificationSave : MonoBehaviour {
+
+	/// <summary>
+	/// Saves the colours of whichever ModificationApplier FindObjectOfType returns.
+	/// </summary>
+	void OnClick () {
+
+        ModificationApplier applier = FindObjectOfType<ModificationApplier>();
+        applier.SaveColors();
+    }
+	
+}
