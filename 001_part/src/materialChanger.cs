@@ -4,6 +4,12 @@ using UnityEngine;
 [Serializable]
 public partial class materialChanger : MonoBehaviour
 {
+	public Material flakesShader;
+	public Material chromeShader;
+	public Material metallicShader;
+	public Material scratchShader;
+	public Material unrealisticChromeShader;
+
 	// Use this for initialization
 	public virtual void Start()
 	{

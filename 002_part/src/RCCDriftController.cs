@@ -22,7 +22,7 @@ public class RCCDriftController : MonoBehaviour {
     public float driftingPeriodTime = 0f;
 
     public float resetDriftingPeriodTime;
-    internal float currentTime = 120f;
+    internal float currentTime = 0f;
 
     public float driftMultiplier = 1f;
     public int lap = 1;
@@ -73,7 +73,7 @@ public class RCCDriftController : MonoBehaviour {
             return;
         }
 
-        currentTime -= Time.deltaTime;
+        currentTime += Time.deltaTime;
 
         WheelHit GroundHit;
         carController.RearRightWheelCollider.GetGroundHit(out GroundHit);
