@@ -219,8 +219,8 @@ public class JobTests
     public void J14_MenuShowsOnePanelLoadsLevelsAndQuits()
     {
         Scene(1);
-        Type("send \"Main Menu\" EnableMenu \"Get Coins Menu\"");
-        Assert.Equal(new[] { "Get Coins Menu" }, new[] { "Select Car Menu", "Select Level Menu", "Modification Menu", "Get Coins Menu", "Options Menu" }
+        Type("send \"Main Menu\" EnableMenu \"Get Coins Menu\"", "send \"Main Menu\" EnableMenu \"Options Menu\"");
+        Assert.Equal(new[] { "Options Menu" }, new[] { "Select Car Menu", "Select Level Menu", "Modification Menu", "Get Coins Menu", "Options Menu" }
             .Where(panel => Find(panel).activeSelf));
         Type("send \"Main Menu\" Quit");
         Assert.True(Engine.quit);
