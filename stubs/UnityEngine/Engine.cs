@@ -62,7 +62,8 @@ namespace UnityEngine
             Time.deltaTime = step * Time.timeScale;
             time += Time.deltaTime;
             for (var pending = Scripts(b => !b.started); pending.Count > 0; pending = Scripts(b => !b.started))
-                foreach (var b in pending) { b.started = true; Call(b, "Start"); }
+                foreach (var b in pending)
+                    if (b.isActiveAndEnabled) { b.started = true; Call(b, "Start"); }
             Each("FixedUpdate");
             Each("Update");
             foreach (var r in routines.ToArray())
