@@ -122,7 +122,8 @@ namespace UnityEngine
             if (o is GameObject g)
             {
                 objects.Remove(g);
-                foreach (var c in g.components) { c.destroyed = true; StopRoutines(r => ReferenceEquals(r.owner, c)); }
+                foreach (var c in g.components) c.destroyed = true;
+                StopRoutines(r => ReferenceEquals(r.owner.gameObject, g));
                 foreach (var child in g.transform.children.ToArray()) Kill(child.gameObject);
                 if (g.transform.parent) g.transform.parent = null;
             }
@@ -148,8 +149,8 @@ namespace UnityEngine
             {
                 if (on && !c.awoken) Wake(c);
                 else if (c is Behaviour b && b.awoken && b.enabled) Call(b, on ? "OnEnable" : "OnDisable");
-                if (!on) StopRoutines(r => ReferenceEquals(r.owner, c));
             }
+            if (!on) StopRoutines(r => ReferenceEquals(r.owner.gameObject, g));
             foreach (var child in g.transform.children.ToArray()) Activate(child.gameObject, on);
         }
 
