@@ -1,6 +1,7 @@
 // The start: registers the scenes, loads the menu and turns typed lines into what a player does
 // (see README.md for the commands).
 using System;
+using System.Collections;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
@@ -47,6 +48,7 @@ public static class Program
                 break;
             case "drive": Drive(Number(words[1]), Number(words[2])); break;
             case "show": Show(); break;
+            case "get": Console.WriteLine(words[1] + " " + words[2] + " = " + Text(Get(words[1], words[2]))); break;
             default: Console.WriteLine("Unknown command: " + words[0]); break;
         }
     }
@@ -56,6 +58,44 @@ public static class Program
     static GameObject Find(string name, bool active) =>
         Engine.objects.FirstOrDefault(g => g.name == name && (g.activeInHierarchy || !active))
         ?? throw new ArgumentException("no " + (active ? "active " : "") + "object " + name);
+
+    // An object's name (active or not), else a static class of the engine; then a GameObject member or a
+    // component's type name, then fields or properties, public or not.
+    static object Get(string name, string path)
+    {
+        object value = Engine.objects.FirstOrDefault(g => g.name == name);
+        var type = value?.GetType() ?? typeof(Engine).Assembly.GetType("UnityEngine." + name) ?? throw new ArgumentException("no object " + name);
+        foreach (var step in path.Split('.'))
+        {
+            var component = (value as GameObject)?.GetComponents<Component>().FirstOrDefault(c => c.GetType().Name == step);
+            value = component ?? Member(value, type, step);
+            type = value?.GetType();
+        }
+        return value;
+    }
+
+    static object Member(object target, Type type, string name)
+    {
+        const BindingFlags all = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static | BindingFlags.DeclaredOnly;
+        for (var t = type; t != null; t = t.BaseType)
+        {
+            var field = t.GetField(name, all);
+            if (field != null) return field.GetValue(target);
+            var property = t.GetProperty(name, all);
+            if (property != null) return property.GetValue(target);
+        }
+        throw new ArgumentException("no member " + name);
+    }
+
+    // An engine object by its name, a list or dictionary item by item, anything else as its text.
+    static string Text(object value) => value switch
+    {
+        null => "null",
+        UnityEngine.Object o => o ? o.name : "null",
+        IDictionary d => string.Join(", ", d.Keys.Cast<object>().Select(k => Text(k) + ": " + Text(d[k]))),
+        IEnumerable e and not string => string.Join(", ", e.Cast<object>().Select(Text)),
+        _ => Convert.ToString(value, CultureInfo.InvariantCulture)
+    };
 
     // The argument is converted to what the receiving method takes.
     static void Send(GameObject target, string method, string arg)
