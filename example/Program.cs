@@ -129,6 +129,6 @@ public static class Program
         foreach (var label in Engine.objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<UILabel>()).Where(l => l != null))
             Console.WriteLine(label.name + ": " + label.text.Replace("\n", " "));
         foreach (var pref in Engine.prefs.OrderBy(p => p.Key, StringComparer.Ordinal))
-            Console.WriteLine(pref.Key + " = " + Convert.ToString(pref.Value, CultureInfo.InvariantCulture));
+            Console.WriteLine(pref.Key + " = " + Text(pref.Value));
     }
 }
