@@ -111,11 +111,15 @@ public class JobTests
     public void J08_FinishPaysCoinsSavesRecordsAndShowsTheCarFromTheFixedCamera()
     {
         Drivable(2);
-        Type("drive 50 0.5", "wait 1", "drive 0 0", "wait 3");
+        // The second drift is still open at the finish; it is paid with the first.
+        Type("drive 50 0.5", "wait 1", "drive 0 0", "wait 3.1", "drive 50 0.5");
         Lap();
         var game = Get<GameplayHandler>("Gameplay");
-        var lapTime = Car.GetComponent<RCCDriftController>().currentTime;
+        var drift = Car.GetComponent<RCCDriftController>();
+        var lapTime = drift.currentTime;
         Assert.InRange(lapTime, 4f, 5f);
+        Assert.InRange(game.currentDriftPoints, 38f, 43f);
+        Assert.Equal(drift.totalDriftPoints, game.currentDriftPoints);
         Assert.Equal(2000f, game.currentTimePoints);
         int total = (int)(game.currentDriftPoints + 2000);
         Assert.Equal(total, Coins);
@@ -132,11 +136,15 @@ public class JobTests
     public void J09_FreestyleRoundEndsAfter180SecondsAndPaysItsDriftPoints()
     {
         Drivable(3);
-        Type("drive 50 0.5", "wait 1", "drive 0 0", "wait 177");
+        var drift = Car.GetComponent<RCCDriftControllerFreestyle>();
+        Assert.Equal("00:01:99", drift.Timer(1.996f));
+        // Still drifting when the clock runs out: that drift is banked and nothing is earned after.
+        Type("drive 50 0.5", "wait 1", "drive 0 0", "wait 177", "drive 50 0.5");
         Assert.False(Find("Scoreboard").activeSelf);
         Type("wait 2");
         var points = Get<GameplayHandler_Freestyle>("Gameplay").currentDriftPoints;
-        Assert.InRange(points, 29f, 31f);
+        Assert.InRange(points, 86f, 88f);
+        Assert.Equal(0f, drift.currentDriftPoints);
         Assert.Equal((int)points, Coins);
         Assert.Equal((int)points, PlayerPrefs.GetInt("RecordDriftPoints"));
         Assert.Equal(points.ToString("0"), Text("totalDriftCoinsLabel"));

@@ -34,6 +34,8 @@ public class RuleTests
         }
         Assert.Equal("02:05:40", drift.Timer(125.4f));
         Assert.Equal("01:15:25", Get<ScoreboardHandler>("Scoreboard").Timer(75.25f));
+        Assert.Equal("00:01:99", drift.Timer(1.996f));
+        Assert.Equal("00:01:99", Get<ScoreboardHandler>("Scoreboard").Timer(1.996f));
     }
 
     [Theory]

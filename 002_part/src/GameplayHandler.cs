@@ -177,7 +177,8 @@ public class GameplayHandler : MonoBehaviour {
         player.GetComponent<RCCCarControllerV2>().canControl = false;
         RCCDriftController driftController = player.GetComponent<RCCDriftController>();
         driftController.finishedLevel = true;
-        currentDriftPoints = driftController.totalDriftPoints;
+        // The open drift counts too: the drift script banks it only on its next Update.
+        currentDriftPoints = driftController.totalDriftPoints + driftController.currentDriftPoints;
         currentLapTime = driftController.currentTime;
 
         CheckMedalTimes();

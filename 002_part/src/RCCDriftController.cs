@@ -134,7 +134,7 @@ public class RCCDriftController : MonoBehaviour {
         // The fraction is hundredths of a second, so 125.4 shows as 02:05:40.
         fraction = (time * 100) % 100;
 
-        string text = string.Format("{0:00}:{1:00}:{2:00}", minutes, seconds, fraction);
+        string text = string.Format("{0:00}:{1:00}:{2:00}", minutes, seconds, (int)fraction);
 
         return text;
 

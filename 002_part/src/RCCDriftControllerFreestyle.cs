@@ -66,6 +66,7 @@ public class RCCDriftControllerFreestyle : MonoBehaviour {
 			DriftOver();
 			gameHandler.FinishedLevel();
 			Destroy(this);
+			return;
 
 		}
 
@@ -133,7 +134,7 @@ public class RCCDriftControllerFreestyle : MonoBehaviour {
 		fraction = (float) (time*100f);
 		fraction = fraction % 100;
 		
-		string timeText = string.Format("{0:00}:{1:00}:{2:00}", minutes, seconds, fraction);
+		string timeText = string.Format("{0:00}:{1:00}:{2:00}", minutes, seconds, (int)fraction);
 		return timeText;
 	}
 

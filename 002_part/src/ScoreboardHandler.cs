@@ -96,7 +96,7 @@ public class ScoreboardHandler : MonoBehaviour {
 		fraction = (float) (time*100f);
 		fraction = fraction % 100;
 
-		string timeText = string.Format("{0:00}:{1:00}:{2:00}", minutes, seconds, fraction);
+		string timeText = string.Format("{0:00}:{1:00}:{2:00}", minutes, seconds, (int)fraction);
 		return timeText;
 	}
 
