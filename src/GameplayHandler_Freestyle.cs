@@ -156,8 +156,8 @@ public class GameplayHandler_Freestyle : MonoBehaviour {
 		player.GetComponent<RCCCarControllerV2>().canControl = false; // Cancel player control
 		
 		// Get the DriftPoints from the drift script
-		RCCDriftControllerFreestyle driftPoints = player.GetComponent<RCCDriftControllerFreestyle>();
-		currentDriftPoints = driftPoints.totalDriftPoints;
+		RCCDriftControllerFreestyle driftController = player.GetComponent<RCCDriftControllerFreestyle>();
+		currentDriftPoints = driftController.totalDriftPoints;
 		
 		int coins = PlayerPrefs.GetInt("PlayerCoins"); // Get current coins
 		
@@ -165,9 +165,9 @@ public class GameplayHandler_Freestyle : MonoBehaviour {
 		PlayerPrefs.SetInt ("PlayerCoins", coins + (int)currentDriftPoints);
 		
 		// Record DriftPoints
-		float timeUntilRaceInScoreboard	= PlayerPrefs.GetInt("RecordDriftPoints");
+		float recordDrift	= PlayerPrefs.GetInt("RecordDriftPoints");
 		// Stored truncated, so 1234.7 beats a record of 1234 but stores 1234 again.
-		if(currentDriftPoints > timeUntilRaceInScoreboard){
+		if(currentDriftPoints > recordDrift){
 			
 			PlayerPrefs.SetInt("RecordDriftPoints", (int)currentDriftPoints);
 		}

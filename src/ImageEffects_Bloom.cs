@@ -2,13 +2,13 @@ using UnityEngine;
 
 public class ImageEffects_Bloom : MonoBehaviour {
 
-    UIButton sprite;
+    UIButton button;
     Color defCol;
 
 	void Awake () {
 
-        sprite = GetComponent<UIButton>();
-        defCol = sprite.defaultColor;
+        button = GetComponent<UIButton>();
+        defCol = button.defaultColor;
 
         // Bloom defaults to off on first run, so ImageEffects reads a defined value.
         if (!PlayerPrefs.HasKey("Bloom"))
@@ -41,11 +41,11 @@ public class ImageEffects_Bloom : MonoBehaviour {
         // White marks the option as on.
         if (PlayerPrefs.GetInt("Bloom") == 1)
         {
-            sprite.defaultColor = new Color(1 , 1 , 1 , 1f);
+            button.defaultColor = new Color(1 , 1 , 1 , 1f);
         }
         if (PlayerPrefs.GetInt("Bloom") == 0)
         {
-            sprite.defaultColor = defCol;
+            button.defaultColor = defCol;
         }
 
     }

@@ -2,14 +2,14 @@ using UnityEngine;
 
 public class ImageEffects_LensFlare : MonoBehaviour {
 
-    UIButton sprite;
+    UIButton button;
     Color defCol;
 
     void Awake()
     {
 
-        sprite = GetComponent<UIButton>();
-        defCol = sprite.defaultColor;
+        button = GetComponent<UIButton>();
+        defCol = button.defaultColor;
 
         // Lens flare defaults to on, unlike bloom, which defaults to off.
         if (!PlayerPrefs.HasKey("LensFlare"))
@@ -43,11 +43,11 @@ public class ImageEffects_LensFlare : MonoBehaviour {
         // White marks the option as on, and the default colour marks it as off.
         if (PlayerPrefs.GetInt("LensFlare") == 1)
         {
-            sprite.defaultColor = new Color(1, 1, 1, 1f);
+            button.defaultColor = new Color(1, 1, 1, 1f);
         }
         if (PlayerPrefs.GetInt("LensFlare") == 0)
         {
-            sprite.defaultColor = defCol;
+            button.defaultColor = defCol;
         }
 
     }

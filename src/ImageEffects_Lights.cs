@@ -4,13 +4,13 @@ using UnityEngine.Audio;
 
 public class ImageEffects_Lights : MonoBehaviour {
 	
-	private UIButton sprite;
+	private UIButton button;
 	private Color defCol;
 	
 	void Awake (){
 		
-		sprite = GetComponent<UIButton>();
-		defCol = sprite.defaultColor;
+		button = GetComponent<UIButton>();
+		defCol = button.defaultColor;
 		
 		// Seeds 0 so the first click turns high-quality lights on.
 		if(!PlayerPrefs.HasKey("HQLights")){ PlayerPrefs.SetInt("HQLights", 0); }
@@ -38,11 +38,11 @@ public class ImageEffects_Lights : MonoBehaviour {
 		
 		// Polled each frame, so the tint follows the key however it changes.
 		if(PlayerPrefs.GetInt("HQLights") == 1){
-			sprite.defaultColor = new Color(1,1,1,1);
+			button.defaultColor = new Color(1,1,1,1);
 		}
 		
 		if(PlayerPrefs.GetInt("HQLights") == 0){
-			sprite.defaultColor = defCol;
+			button.defaultColor = defCol;
 		}
 		
 	}

@@ -46,9 +46,9 @@ public class Spawner : MonoBehaviour {
 		// either way.
 		if(_time == time.Night){
 			currentCar.GetComponent<RCCCarControllerV2>().headLightsOn = true;
-			TrailRenderer[] tRenderersOf = currentCar.GetComponentsInChildren<TrailRenderer>();
+			TrailRenderer[] trailRenderers = currentCar.GetComponentsInChildren<TrailRenderer>();
 			
-			foreach(TrailRenderer obj in tRenderersOf){
+			foreach(TrailRenderer obj in trailRenderers){
 				
 				obj.enabled = true;
 				
@@ -57,9 +57,9 @@ public class Spawner : MonoBehaviour {
 
 		if(_time == time.Day){
 			currentCar.GetComponent<RCCCarControllerV2>().headLightsOn = false;
-			TrailRenderer[] tRenderersOf = currentCar.GetComponentsInChildren<TrailRenderer>();
+			TrailRenderer[] trailRenderers = currentCar.GetComponentsInChildren<TrailRenderer>();
 			
-			foreach(TrailRenderer obj in tRenderersOf){
+			foreach(TrailRenderer obj in trailRenderers){
 				
 				obj.enabled = false;
 				
