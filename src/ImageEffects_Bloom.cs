@@ -41,7 +41,7 @@ public class ImageEffects_Bloom : MonoBehaviour {
         // White marks the option as on.
         if (PlayerPrefs.GetInt("Bloom") == 1)
         {
-            button.defaultColor = new Color(1 , 1 , 1 , 1f);
+            button.defaultColor = Color.white;
         }
         if (PlayerPrefs.GetInt("Bloom") == 0)
         {

@@ -43,7 +43,7 @@ public class ImageEffects_LensFlare : MonoBehaviour {
         // White marks the option as on, and the default colour marks it as off.
         if (PlayerPrefs.GetInt("LensFlare") == 1)
         {
-            button.defaultColor = new Color(1, 1, 1, 1f);
+            button.defaultColor = Color.white;
         }
         if (PlayerPrefs.GetInt("LensFlare") == 0)
         {

@@ -38,7 +38,7 @@ public class ImageEffects_Lights : MonoBehaviour {
 		
 		// Polled each frame, so the tint follows the key however it changes.
 		if(PlayerPrefs.GetInt("HQLights") == 1){
-			button.defaultColor = new Color(1,1,1,1);
+			button.defaultColor = Color.white;
 		}
 		
 		if(PlayerPrefs.GetInt("HQLights") == 0){

@@ -14,7 +14,7 @@ public class RCCLights : MonoBehaviour {
 		carController = GetComponent<RCCCarControllerV2>();
 
 		// Adding EmissionColor to our brake lights.
-		stopLight.material.SetColor("_EmissionColor", new Color(1f, 1f, 1f, 1f));
+		stopLight.material.SetColor("_EmissionColor", Color.white);
 
 
 	}
@@ -48,7 +48,7 @@ public class RCCLights : MonoBehaviour {
 			}
 			else {//light levels when head lights are off
 
-				stopLight.material.SetColor("_EmissionColor", new Color(0f, 0f, 0f, 1f));
+				stopLight.material.SetColor("_EmissionColor", Color.black);
 				
 			}
 
