@@ -126,9 +126,8 @@ public class MainMenuHandler : MonoBehaviour {
             AudioListener.volume = masterVolume;
         }
 
-        // Same 0..1 to -80..0 dB mapping as in the level; dividing by 1.0 leaves the value
-        // unchanged.
-        mixer.SetFloat("MusicVolume", Mathf.Lerp(-80, 0, (musicVolume / 1.0f)));
+        // Same 0..1 to -80..0 dB mapping as in the level.
+        mixer.SetFloat("MusicVolume", Mathf.Lerp(-80, 0, musicVolume));
     }
 
 

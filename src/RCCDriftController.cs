@@ -109,7 +109,7 @@ public class RCCDriftController : MonoBehaviour {
         // Thresholds are i*3+2 seconds: up to 2s gives 1x, up to 8s 2x, 14s 4x, 20s 6x, 26s 8x and
         // 32s 10x. Past 32s no step matches, so the multiplier keeps its last value of 10.
         for (int i = 0; i <= 10; i += 2)
-            if (driftingPeriodTime <= ((i) * 3f + 2f)) {
+            if (driftingPeriodTime <= i * 3f + 2f) {
                 
                 // The first step (i = 0) would give a zero multiplier and score nothing, so it is
                 // held at 1.
@@ -155,7 +155,6 @@ public class RCCDriftController : MonoBehaviour {
 
         currentDriftPoints = 0f;
         driftingPeriodTime = 0f;
-        currentDriftPoints = 0f;
         driftMultiplier = 1f;
 
     }

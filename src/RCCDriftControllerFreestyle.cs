@@ -62,7 +62,7 @@ public class RCCDriftControllerFreestyle : MonoBehaviour {
 		// this component and leaves the car in place.
 		if(currentTime <= 0){
 
-			GameplayHandler_Freestyle gameHandler = FindObjectOfType(typeof(GameplayHandler_Freestyle)) as GameplayHandler_Freestyle;
+			GameplayHandler_Freestyle gameHandler = FindObjectOfType<GameplayHandler_Freestyle>();
 			DriftOver();
 			gameHandler.FinishedLevel();
 			Destroy(this);
@@ -87,7 +87,7 @@ public class RCCDriftControllerFreestyle : MonoBehaviour {
 			
 			
 			// Points grow at 30 per second times the multiplier. For example, 2 s at 4x adds 240.
-			currentDriftPoints += driftMultiplier * Mathf.Abs(30f) * Time.deltaTime;
+			currentDriftPoints += driftMultiplier * 30f * Time.deltaTime;
 			
 
 		}else{
@@ -131,7 +131,7 @@ public class RCCDriftControllerFreestyle : MonoBehaviour {
 	public string Timer(float time) {
 		minutes = (int) time / 60;
 		seconds = (int) time % 60;
-		fraction = (float) (time*100f);
+		fraction = time*100f;
 		fraction = fraction % 100;
 		
 		string timeText = string.Format("{0:00}:{1:00}:{2:00}", minutes, seconds, (int)fraction);
@@ -153,7 +153,6 @@ public class RCCDriftControllerFreestyle : MonoBehaviour {
 	void DriftFailed(){
 		currentDriftPoints =0f;
 		driftingPeriodTime =0f;
-		currentDriftPoints =0f;
 		driftMultiplier = 1;
 	}
 

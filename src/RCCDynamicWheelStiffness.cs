@@ -38,8 +38,8 @@ public class RCCDynamicWheelStiffness : MonoBehaviour {
 
             // Lerp clamps t: zero slip gives 1.25, slip 0.5 gives 0.7, and slip of 1 or more gives
             // the minimum.
-            forwardStiffness[i] = Mathf.Lerp(1.25f, minimumForwardStiffness, Mathf.Abs(wch.forwardSlip) / 1f);
-            sidewaysStiffness[i] = Mathf.Lerp(1.25f, minimumSidewaysStiffness, Mathf.Abs(wch.sidewaysSlip) / 1f);
+            forwardStiffness[i] = Mathf.Lerp(1.25f, minimumForwardStiffness, Mathf.Abs(wch.forwardSlip));
+            sidewaysStiffness[i] = Mathf.Lerp(1.25f, minimumSidewaysStiffness, Mathf.Abs(wch.sidewaysSlip));
 
             wcForwardCurves[i].stiffness = forwardStiffness[i];
             wcSidewaysCurves[i].stiffness = sidewaysStiffness[i];

@@ -44,7 +44,7 @@ public class ScoreboardHandler : MonoBehaviour {
 
 		// Needs a GameplayHandler in the scene. medalTimes and medalRewards need at least three
 		// entries, in the order bronze, silver, gold.
-		GameplayHandler gameHandler = FindObjectOfType(typeof(GameplayHandler)) as GameplayHandler;
+		GameplayHandler gameHandler = FindObjectOfType<GameplayHandler>();
 
 		bronzeTargetTime = gameHandler.medalTimes[0];
 		silverTargetTime = gameHandler.medalTimes[1];
@@ -93,7 +93,7 @@ public class ScoreboardHandler : MonoBehaviour {
 		float fraction = 0;
 		minutes = (int) time / 60;
 		seconds = (int) time % 60;
-		fraction = (float) (time*100f);
+		fraction = time*100f;
 		fraction = fraction % 100;
 
 		string timeText = string.Format("{0:00}:{1:00}:{2:00}", minutes, seconds, (int)fraction);

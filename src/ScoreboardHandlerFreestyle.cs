@@ -13,7 +13,7 @@ public class ScoreboardHandlerFreestyle : MonoBehaviour {
 
 	public void GetValues(){
 
-		GameplayHandler_Freestyle gameHandler = FindObjectOfType(typeof(GameplayHandler_Freestyle)) as GameplayHandler_Freestyle;
+		GameplayHandler_Freestyle gameHandler = FindObjectOfType<GameplayHandler_Freestyle>();
 
 		currentDriftPoints = gameHandler.currentDriftPoints;
 		// Freestyle pays the drift points alone as coins.

@@ -9,7 +9,7 @@ public class SelectLevel : MonoBehaviour {
 
 	void OnClick(){
 
-		MainMenuHandler mainHandler = FindObjectOfType(typeof(MainMenuHandler)) as MainMenuHandler;
+		MainMenuHandler mainHandler = FindObjectOfType<MainMenuHandler>();
 		mainHandler.SelectScene(sceneIndex);
 
 	}

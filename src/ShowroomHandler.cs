@@ -9,7 +9,6 @@ public class ShowroomHandler : MonoBehaviour {
 
 	void Start () {
 
-		cars = new GameObject[CarList.Instance.playerCars.Length];
 		// This shares the CarList array rather than copying it.
 		cars = CarList.Instance.playerCars;
 	

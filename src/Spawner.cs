@@ -19,11 +19,10 @@ public class Spawner : MonoBehaviour {
 
 	void Spawn(){
 		
-		CarList carList = FindObjectOfType(typeof(CarList)) as CarList;
+		CarList carList = FindObjectOfType<CarList>();
 		// Index saved by ShowroomHandler. It is 0 when nothing was saved.
 		int carIndex = PlayerPrefs.GetInt("SelectedCarIndex");
-		GameObject[] cars = new GameObject[carList.playerCars.Length];
-		cars = carList.playerCars;
+		GameObject[] cars = carList.playerCars;
 
 		
 

@@ -51,7 +51,7 @@ public class WaypointsContainer : MonoBehaviour {
 	public void Finished(){
 		
 		if(laps >= targetLapCount){
-			GameplayHandler gameHandler = FindObjectOfType(typeof(GameplayHandler)) as GameplayHandler;
+			GameplayHandler gameHandler = FindObjectOfType<GameplayHandler>();
 			gameHandler.FinishedLevel();
 			Destroy(gameObject);
 		}

@@ -18,14 +18,14 @@ public class mixer : MonoBehaviour {
 
 
 
-		carController = FindObjectOfType(typeof(RCCCarControllerV2)) as RCCCarControllerV2;
+		carController = FindObjectOfType<RCCCarControllerV2>();
 
 
 		
 	}
 	void Update () 
 	{
-		carController = FindObjectOfType(typeof(RCCCarControllerV2)) as RCCCarControllerV2;
+		carController = FindObjectOfType<RCCCarControllerV2>();
 
 
 		// Eases rpm toward engine rpm instead of jumping, which smooths the sound changes.
