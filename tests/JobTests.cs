@@ -3,11 +3,11 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-/// <summary>One short test a job (J1-J20 of the design), through the example's scenes.</summary>
+/// <summary>One short test a job of the game, through the example's scenes.</summary>
 public class JobTests
 {
     [Fact]
-    public void J01_ScrollWheelZoomsWithinTwentyToSixty()
+    public void ScrollWheelZoomsWithinTwentyToSixty()
     {
         Scene(1);
         var camera = Get<Camera>("Main Camera");
@@ -20,7 +20,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J02_ConnectButtonReachesThePlayService()
+    public void ConnectButtonReachesThePlayService()
     {
         Scene(1);
         Type("gui 20 120");
@@ -28,7 +28,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J03_EachFinishButtonPutsItsMaterialOnTheRenderer()
+    public void EachFinishButtonPutsItsMaterialOnTheRenderer()
     {
         Scene(1);
         var changer = Get<materialChanger>("Paint Demo");
@@ -41,7 +41,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J04_CoinPacksAddCoinsOnlyWhenPaid()
+    public void CoinPacksAddCoinsOnlyWhenPaid()
     {
         Scene(1);
         Type("send \"Main Menu\" Purchase1000K");
@@ -56,7 +56,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J05_IntroAnimatesThenLightsThenGivesControlAtGreen()
+    public void IntroAnimatesThenLightsThenGivesControlAtGreen()
     {
         Scene(2);
         var animator = Get<Animator>("Main Camera");
@@ -81,7 +81,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J06_DriftPointsGrowThenBankAndShowOnTheHud()
+    public void DriftPointsGrowThenBankAndShowOnTheHud()
     {
         Drivable(2);
         var drift = Car.GetComponent<RCCDriftController>();
@@ -97,7 +97,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J07_FourWaypointsMakeALapAndFinishTheLevel()
+    public void FourWaypointsMakeALapAndFinishTheLevel()
     {
         Drivable(2);
         Lap();
@@ -108,7 +108,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J08_FinishPaysCoinsSavesRecordsAndShowsTheCarFromTheFixedCamera()
+    public void FinishPaysCoinsSavesRecordsAndShowsTheCarFromTheFixedCamera()
     {
         Drivable(2);
         // The second drift is still open at the finish; it is paid with the first.
@@ -133,7 +133,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J09_FreestyleRoundEndsAfter180SecondsAndPaysItsDriftPoints()
+    public void FreestyleRoundEndsAfter180SecondsAndPaysItsDriftPoints()
     {
         Drivable(3);
         var drift = Car.GetComponent<RCCDriftControllerFreestyle>();
@@ -153,7 +153,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J10_PauseMutesAndFreezesThenLevelsReloadOrReturnToTheMenu()
+    public void PauseMutesAndFreezesThenLevelsReloadOrReturnToTheMenu()
     {
         Scene(3);
         Type("send Gameplay Options", "wait 1");
@@ -173,7 +173,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J11_VolumesDefaultThenFollowTheSlidersAndTheLevelsSetters()
+    public void VolumesDefaultThenFollowTheSlidersAndTheLevelsSetters()
     {
         Scene(1);
         var mixer = Get<MainMenuHandler>("Main Menu").mixer;
@@ -195,7 +195,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J12_GraphicsButtonsSetQualityAndHighlightTheMatchingButton()
+    public void GraphicsButtonsSetQualityAndHighlightTheMatchingButton()
     {
         Scene(1);
         Type("send \"Main Menu\" EnableMenu \"Options Menu\"");
@@ -209,7 +209,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J13_ImageEffectTogglesAreSavedAndFollowedByBothCameras()
+    public void ImageEffectTogglesAreSavedAndFollowedByBothCameras()
     {
         Scene(2);
         Type("send Gameplay Options", "send Bloom OnClick", "send \"Lens Flare\" OnClick", "send \"HQ Lights\" OnClick", "wait 0.1");
@@ -224,7 +224,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J14_MenuShowsOnePanelLoadsLevelsAndQuits()
+    public void MenuShowsOnePanelLoadsLevelsAndQuits()
     {
         Scene(1);
         Type("send \"Main Menu\" EnableMenu \"Get Coins Menu\"", "send \"Main Menu\" EnableMenu \"Options Menu\"");
@@ -238,7 +238,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J15_RewardedVideoPaysOnlyWhenWatched()
+    public void RewardedVideoPaysOnlyWhenWatched()
     {
         Scene(1);
         Type("send \"Main Menu\" EarnVirtualItem false");
@@ -249,7 +249,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J16_ShowroomSpawnsTheCarTheCameraWatchesAndItReversesAtTheStopLine()
+    public void ShowroomSpawnsTheCarTheCameraWatchesAndItReversesAtTheStopLine()
     {
         Scene(1);
         Type("wait 0.1");
@@ -266,7 +266,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J17_PaintShopBuysPaintsHighlightsAndSavesAColour()
+    public void PaintShopBuysPaintsHighlightsAndSavesAColour()
     {
         Scene(1);
         PlayerPrefs.SetInt("PlayerCoins", 1500);
@@ -285,7 +285,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J18_SpawnerPlacesTheSavedCarWithItsScoringLightsAndCamera()
+    public void SpawnerPlacesTheSavedCarWithItsScoringLightsAndCamera()
     {
         Scene(1);
         PlayerPrefs.SetInt("SelectedCarIndex", 1);
@@ -303,7 +303,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J19_CarReportsSpeedRpmReversingBrakeLightStiffnessAndEngineSound()
+    public void CarReportsSpeedRpmReversingBrakeLightStiffnessAndEngineSound()
     {
         Drivable(2);
         var car = Car.GetComponent<RCCCarControllerV2>();
@@ -324,7 +324,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J20_NeonFlickersEveryTwentySecondsAndThunderEveryThirty()
+    public void NeonFlickersEveryTwentySecondsAndThunderEveryThirty()
     {
         Scene(1);
         var neon = Get<Renderer>("Neon").material;
