@@ -55,8 +55,7 @@ public class ModificationColor : MonoBehaviour {
 
             ModificationHandler handler = FindObjectOfType<ModificationHandler>();
 
-            Color customColor;
-            customColor = new Color();
+            Color customColor = new Color();
 
 
             switch (_pickedColor)
